@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class SetColorScript : MonoBehaviour
+{
+    public Color color;
+
+	// Use this for initialization
+	void Start ()
+	{
+        renderer.material.color = color;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	}
+}

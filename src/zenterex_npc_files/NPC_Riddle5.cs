@@ -1,0 +1,196 @@
+using UnityEngine;
+using System.Text;
+
+public class NPC_Riddle5 : NPCDialogScript
+{
+    private const int INITIAL_TEXT = 0;
+    private const int SHOW_RIDDLE = 1;
+    private const int CORRECT_ANSWER = 2;
+    private const int WRONG_ANSWER = 3;
+    private const int ALREADY_SOLVED = 4;
+
+    private int mState;
+    private int mBuyLetterIdx;
+
+    private string mUserInput = string.Empty;
+    private string mRiddleAnswer = "S t a r s ";
+    private string mRiddleMask = "_ _ _ _ _ ";
+    private string mBuyLetters = "stra";
+    private int mPreviousEditorPos;
+
+    private bool mIsCorrectAnswerGiven;
+
+    void Start()
+    {
+        mState = DataBaseScript.GetNPCRiddle5State();
+        mIsCorrectAnswerGiven = DataBaseScript.GetNPCRiddle5IsCorrectAnswerGivenState();
+    }
+
+    void Update()
+    {
+        DataBaseScript.SetNPCRiddle5State(mState);
+        DataBaseScript.SetNPCRiddle5IsCorrectAnswerGivenState(mIsCorrectAnswerGiven);
+    }
+
+    public override bool RenderGUI(GameUIScript s)
+    {
+        Rect boxRect = s.GetBoxRect();
+        Rect line3Rect = s.Get3LineRect();
+
+        Rect line2Rect = s.Get2LineRect();
+
+        if (mIsCorrectAnswerGiven && mState == INITIAL_TEXT)
+        {
+            mState = ALREADY_SOLVED;
+        }
+
+        switch (mState)
+        {
+            case INITIAL_TEXT:
+                {
+                    GUI.Box(boxRect, string.Empty, s.BoxGUIStyle);
+                    GUI.Label(line2Rect, "Hello, Vincent. I heard this riddle today and I can't figure it out. Could you help me?", s.LabelGUIStyle);
+
+                    if (GUI.Button(s.Get2Button1Rect(), "Yes", s.ButtonGUIStyle))
+                    {
+                        mState = SHOW_RIDDLE;
+                    }
+                    if (GUI.Button(s.Get2Button2Rect(), "No", s.ButtonGUIStyle))
+                    {
+                        mState = INITIAL_TEXT;
+                        return false;
+                    }
+
+                } break;
+            case SHOW_RIDDLE:
+                {
+                    Rect tempBoxRect = new Rect(boxRect.x, boxRect.y - (boxRect.height * 0.4f), boxRect.width, boxRect.height * 1.4f);
+                    GUI.Box(tempBoxRect, string.Empty, s.BoxGUIStyle);
+                    GUI.Label(new Rect(tempBoxRect.x, tempBoxRect.y, tempBoxRect.width, tempBoxRect.height / 1.5f), "At night they come without being fetched. By day they are lost without being stolen. What are they?", s.LabelGUIStyle);
+
+                    StringBuilder tmpAnswer = new StringBuilder(mRiddleAnswer);
+                    TextEditor stateObject = GUIUtility.GetStateObject(
+                            typeof(TextEditor),
+                            GUIUtility.keyboardControl) as TextEditor;
+
+                    if ((stateObject.pos % 2) == 1)
+                    {
+                        if (mPreviousEditorPos > stateObject.pos)
+                        {
+                            stateObject.pos--;
+                            if (stateObject.pos >= 2 && mRiddleMask[stateObject.pos] != '_')
+                            {
+                                stateObject.pos-= 2;
+                            }
+                        }
+                        else
+                        {
+                            stateObject.pos++;
+                            if (stateObject.pos < mRiddleMask.Length && mRiddleMask[stateObject.pos] != '_')
+                            {
+                                stateObject.pos += 2;
+                            }
+                        }
+                        stateObject.selectPos = stateObject.pos;
+                    }
+                    mPreviousEditorPos = stateObject.pos;
+
+                    stateObject.selectPos = stateObject.pos;
+
+                    for (int i = 0; i < tmpAnswer.Length; i++)
+                    {
+                        if ((i < mUserInput.Length) && (mUserInput[i] != '_') && (mRiddleMask[i] == '_') && i < stateObject.pos)
+                            tmpAnswer[i] = mUserInput[i];
+                        else
+                            tmpAnswer[i] = mRiddleMask[i];
+                    }
+                    mUserInput = tmpAnswer.ToString();
+
+                    GUI.SetNextControlName("Text1");
+                    mUserInput = GUI.TextField(new Rect(boxRect.x + 10, boxRect.y + (boxRect.height / 3), boxRect.width - 20, (boxRect.height / 3) - 10), mUserInput, s.RiddleTextBoxStyle);
+                    if (GUI.GetNameOfFocusedControl() == string.Empty)
+                    {
+                        GUI.FocusControl("Text1");
+                    }
+
+                    if (Event.current.keyCode == KeyCode.Return || GUI.Button(s.Get2Button1Rect(), "Submit", s.ButtonGUIStyle))
+                    {
+                        if (string.Compare(mUserInput, mRiddleAnswer, true) == 0)
+                        {
+                            mState = CORRECT_ANSWER;
+                            s.NumFlorins++;
+                            DataBaseScript.SetMoney(s.NumFlorins);
+                        }
+                        else
+                        {
+                            mState = WRONG_ANSWER;
+                        }
+                    }
+
+                    if (GUI.Button(s.Get2Button2Rect(), "Buy letter for 1 florin", s.ButtonGUIStyle))
+                    {
+                        if (s.NumFlorins > 0 && mBuyLetterIdx < mBuyLetters.Length)
+                        {
+                            StringBuilder tempMask = new StringBuilder(mRiddleMask);
+                            for (int i = 0; i < mRiddleMask.Length; i++)
+                            {
+                                if (mRiddleAnswer.ToLower()[i] == mBuyLetters[mBuyLetterIdx])
+                                {
+                                    tempMask[i] = mRiddleAnswer[i];
+                                }
+                            }
+                            mRiddleMask = tempMask.ToString();
+                            mBuyLetterIdx++;
+                            s.NumFlorins--;
+                        }
+                    }
+                }
+                break;
+            case CORRECT_ANSWER:
+                {
+                    GUI.Box(boxRect, string.Empty, s.BoxGUIStyle);
+                    GUI.Label(line3Rect, "Well done, Vincent. I've been stuck on that one all morning.", s.LabelGUIStyle);
+
+                    mIsCorrectAnswerGiven = true;
+                }
+
+                break;
+            case WRONG_ANSWER:
+                {
+                    GUI.Box(boxRect, string.Empty, s.BoxGUIStyle);
+                    GUI.Label(line3Rect, "Was that too difficult for you, Vincent? Maybe you should think about it and try again later.", s.LabelGUIStyle);
+
+                    mIsCorrectAnswerGiven = false;
+                }
+                break;
+            case ALREADY_SOLVED:
+                {
+                    GUI.Box(boxRect, string.Empty, s.BoxGUIStyle);
+                    GUI.Label(line3Rect, "Thanks again, Vincent. Isn't there somewhere you should be?", s.LabelGUIStyle);
+                }
+                break;
+        }
+
+        return true;
+    }
+
+    public override bool OnClick(GameUIScript s)
+    {
+        if (mState == INITIAL_TEXT)
+        {
+            return true;
+        }
+        if (mState == SHOW_RIDDLE)
+        {
+            return true;
+        }
+
+        if (mState >= SHOW_RIDDLE)
+        {
+            mState = INITIAL_TEXT;
+            return false;
+        }
+
+        return true;
+    }
+}
