@@ -165,18 +165,11 @@ public static class Host
 			string alpha = r.color.a < 1 ? string.Format(" alpha {0:F2}", r.color.a) : "";
 			sOut.WriteLine("  " + r.kind + text + style + texture + at + alpha);
 		}
-		List<string> lines = Engine.Log.Skip(sLogShown).ToList();
-		sLogShown = Engine.Log.Count;
-		for (int i = 0; i < lines.Count; i++)
+		foreach (IGrouping<string, string> lines in Engine.Log.Skip(sLogShown).GroupBy(Shape))
 		{
-			int n = 1;
-			while (i + 1 < lines.Count && Shape(lines[i + 1]) == Shape(lines[i]))
-			{
-				i++;
-				n++;
-			}
-			sOut.WriteLine("log: " + lines[i] + (n > 1 ? " (x" + n + ")" : ""));
+			sOut.WriteLine("log: " + lines.Last() + (lines.Count() > 1 ? " (x" + lines.Count() + ")" : ""));
 		}
+		sLogShown = Engine.Log.Count;
 		foreach (string s in Engine.Sounds) sOut.WriteLine("sound: " + s);
 		Engine.Sounds.Clear();
 		foreach (string url in Engine.OpenedURLs) sOut.WriteLine("URL opened: " + url);
@@ -196,15 +189,20 @@ public static class Host
 		{
 			bool clicks = o.GetComponents(typeof(MonoBehaviour)).Any(c => Engine.FindMethod(c.GetType(), "OnMouseDown") != null);
 			Renderer r = o.renderer;
-			if (!clicks && (r == null || !r.enabled)) continue;
+			if (!clicks && (r == null || !r.enabled) && o.audio == null) continue;
 			string line = "  " + o.name + (clicks ? " (click)" : "") + " at " + o.transform.position;
 			TextMesh t = o.GetComponent<TextMesh>();
 			if (t != null) line += " \"" + t.text + "\"";
 			if (r != null && r.enabled)
 			{
-				line += " " + r.material.color;
+				Color c = r.material.color;
+				if (c.r != 1 || c.g != 1 || c.b != 1 || c.a != 1) line += " " + c;
 				if (r.material.mainTexture != null) line += " <" + r.material.mainTexture.name + ">";
 			}
+			AudioSource a = o.audio;
+			if (a != null && a.isPlaying) line += " playing " + a.clip.name + string.Format(" at volume {0:F2}", a.volume);
+			MeshFilter m = o.GetComponent<MeshFilter>();
+			if (m != null && m.mesh != null) line += " mesh of " + m.mesh.vertices.Length + " vertices";
 			sOut.WriteLine(line);
 		}
 	}
