@@ -14,7 +14,7 @@ public static class Host
 	public const float Step = 1.0f / 60;
 
 	private static TextWriter sOut = TextWriter.Null;
-	private static int sLogShown;
+	private static int sLogShown, sSoundsShown, sURLsShown;
 	private static string sLevelShown;
 
 	public static void Run(string level, TextReader input, TextWriter output)
@@ -37,7 +37,7 @@ public static class Host
 		Engine.Log.Clear();
 		Engine.Sounds.Clear();
 		Engine.OpenedURLs.Clear();
-		sLogShown = 0;
+		sLogShown = sSoundsShown = sURLsShown = 0;
 		sLevelShown = level;
 		Input.SetButton(false);
 		Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
@@ -170,10 +170,10 @@ public static class Host
 			sOut.WriteLine("log: " + lines.Last() + (lines.Count() > 1 ? " (x" + lines.Count() + ")" : ""));
 		}
 		sLogShown = Engine.Log.Count;
-		foreach (string s in Engine.Sounds) sOut.WriteLine("sound: " + s);
-		Engine.Sounds.Clear();
-		foreach (string url in Engine.OpenedURLs) sOut.WriteLine("URL opened: " + url);
-		Engine.OpenedURLs.Clear();
+		foreach (string s in Engine.Sounds.Skip(sSoundsShown)) sOut.WriteLine("sound: " + s);
+		sSoundsShown = Engine.Sounds.Count;
+		foreach (string url in Engine.OpenedURLs.Skip(sURLsShown)) sOut.WriteLine("URL opened: " + url);
+		sURLsShown = Engine.OpenedURLs.Count;
 		if (Engine.QuitRequested) sOut.WriteLine("quit");
 	}
 
