@@ -202,6 +202,7 @@ public static class DataBaseScript
 		Riddle2State = 0;
 		Riddle3State = 0;
 		m_Riddle5State = 0;
+		m_GraveRiddleState = 0;
 		m_StupidState = 0;
 		m_TeacherState = 0;
 
@@ -211,6 +212,7 @@ public static class DataBaseScript
 		Riddle2IsCorrectAnswerGivenState = false;
 		Riddle3IsCorrectAnswerGivenState = false;
 		m_Riddle5IsCorrectAnswerGivenState = false;
+		m_GraveRiddleIsCorrectAnswerGivenState = false;
 		m_TeacherHasCompletedTest = false;
 		m_IsItDay = true;
 

@@ -133,6 +133,7 @@ public class NPC_Riddle2 : NPCDialogScript
                             mRiddleMask = tempMask.ToString();
                             mBuyLetterIdx++;
                             s.NumFlorins--;
+                            DataBaseScript.SetMoney(s.NumFlorins);
                         }
                     }
                 }

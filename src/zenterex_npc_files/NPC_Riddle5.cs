@@ -142,6 +142,7 @@ public class NPC_Riddle5 : NPCDialogScript
                             mRiddleMask = tempMask.ToString();
                             mBuyLetterIdx++;
                             s.NumFlorins--;
+                            DataBaseScript.SetMoney(s.NumFlorins);
                         }
                     }
                 }

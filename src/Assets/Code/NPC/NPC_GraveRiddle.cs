@@ -129,6 +129,7 @@ public class NPC_GraveRiddle : NPCDialogScript
                         mRiddleMask = maskTemp.ToString();
                         mBuyLetterIdx++;
                         s.NumFlorins--;
+                        DataBaseScript.SetMoney(s.NumFlorins);
                     }
                 }
                 break;

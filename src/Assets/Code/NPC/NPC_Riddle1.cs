@@ -142,6 +142,7 @@ public class NPC_Riddle1 : NPCDialogScript
                         mRiddleMask = maskTemp.ToString();
                         mBuyLetterIdx++;
                         s.NumFlorins--;
+                        DataBaseScript.SetMoney(s.NumFlorins);
                     }
                 }
                 break;
