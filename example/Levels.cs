@@ -150,17 +150,18 @@ public static partial class Levels
 		MemoryScript m = Make("Memory", 0, 0, 0).AddComponent<MemoryScript>();
 		m.AllCards = cards;
 		m.PlayerStacks = new[] { Make("PlayerStack", -12, -4, 0).transform, Make("ComputerStack", 12, -4, 0).transform };
-		m.ExitButtonPos = new Vector3(10, 700, 0);
-		m.ExitButton = Style("Exit");
-		m.customScore = Style("Score");
-		m.customScorePoints = Style("ScorePoints");
-		m.customScoreActive = Style("ScoreActive");
-		m.customScore2 = Style("Score2");
-		m.customScorePoints2 = Style("ScorePoints2");
-		m.customScoreActive2 = Style("ScoreActive2");
+		ScoreBoxes(m);
 		m.ScoreTexture = Textures("Score", 11);
-		m.StartMenu = Style("StartMenu");
-		m.StartMenuButton = Style("StartMenuButton");
+	}
+
+	/// <summary>The score boxes, the Exit button and the start menu, which Noah's Ark and marbles name alike.</summary>
+	static void ScoreBoxes(MonoBehaviour game)
+	{
+		foreach (string field in new[] { "customScore", "customScorePoints", "customScoreActive", "customScore2", "customScorePoints2", "customScoreActive2", "ExitButton", "StartMenu", "StartMenuButton" })
+		{
+			game.GetType().GetField(field).SetValue(game, Style(field.Replace("custom", "")));
+		}
+		game.GetType().GetField("ExitButtonPos").SetValue(game, new Vector3(10, 700, 0));
 	}
 
 	static void Knikkeren()
@@ -194,16 +195,7 @@ public static partial class Levels
 		k.AIPowerTweakValue = 22;
 		k.g_Gravity = 0;
 		k.HitMarbleSound = Clip("HitMarble", 0.3f);
-		k.ExitButtonPos = new Vector3(10, 700, 0);
-		k.ExitButton = Style("Exit");
-		k.customScore = Style("Score");
-		k.customScorePoints = Style("ScorePoints");
-		k.customScoreActive = Style("ScoreActive");
-		k.customScore2 = Style("Score2");
-		k.customScorePoints2 = Style("ScorePoints2");
-		k.customScoreActive2 = Style("ScoreActive2");
-		k.StartMenu = Style("StartMenu");
-		k.StartMenuButton = Style("StartMenuButton");
+		ScoreBoxes(k);
 		k.MenuText = Style("MenuText");
 		k.ScoreTexture = Textures("Score", 6);
 

@@ -68,7 +68,7 @@ public class GameStateTests : Play
 		Start("asdf");
 		Do("press Florin1", "click 5 5", "wait 1.1", "press Book", "click 5 5", "click 5 5", "press Anna");
 		Clicks(8);
-		Do("button Yes", "button Exit");
+		Do("button Yes", "button ExitButton");
 		Assert.Equal("asdf", Application.loadedLevelName);
 		Assert.Equal(3, Florins);
 		Assert.Equal(1, Script<PlayerScript>("Player").g_ItemState);
@@ -96,7 +96,7 @@ public class GameStateTests : Play
 		}
 		Do("press GraveRiddle", "click 5 5", "button Buy letter for 1 florin", "button Submit", "click 5 5");
 		Assert.Equal(4, Florins);
-		Do("press NPC_Test", "click 5 5", "click 5 5", "button Memory", "button Exit");
+		Do("press NPC_Test", "click 5 5", "click 5 5", "button Memory", "button ExitButton");
 		Assert.Equal(4, Florins);
 	}
 

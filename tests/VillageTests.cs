@@ -156,7 +156,7 @@ public class VillageTests : Play
 		Clicks(3);
 		Do("button Yes");
 		Assert.Equal("Knikkeren", Application.loadedLevelName);
-		Do("button Exit");
+		Do("button ExitButton");
 		Assert.Equal("asdf", Application.loadedLevelName);
 		Assert.NotNull(GameObject.Find("InvisibleFatherMesh"));
 	}
