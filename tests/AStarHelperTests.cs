@@ -9,18 +9,21 @@ public class AStarHelperTests
 {
 	private readonly Dictionary<string, PathNode> mNodes = new Dictionary<string, PathNode>();
 
-	// A at the origin; D ten to the right; B just off the straight line, C far off it.
+	// A at the origin, D ten to the right: three short steps through B and F just off the line, or two long ones
+	// through C far off it, which are joined first.
 	public AStarHelperTests()
 	{
 		Node("A", 0, 0);
-		Node("B", 5, 1);
+		Node("B", 3, 1);
+		Node("F", 6, 1);
 		Node("C", 5, 8);
 		Node("D", 10, 0);
 		Node("E", 20, 20);
-		Join("A", "B");
-		Join("B", "D");
 		Join("A", "C");
 		Join("C", "D");
+		Join("A", "B");
+		Join("B", "F");
+		Join("F", "D");
 	}
 
 	private void Node(string name, float x, float z)
@@ -43,8 +46,8 @@ public class AStarHelperTests
 	[Fact]
 	public void TakesTheShorterOfTwoRoutes()
 	{
-		Assert.Equal("A B D", Path("A", "D"));
-		Assert.Equal("D B A", Path("D", "A"));
+		Assert.Equal("A B F D", Path("A", "D"));
+		Assert.Equal("D F B A", Path("D", "A"));
 	}
 
 	[Fact]
