@@ -98,7 +98,7 @@ namespace UnityEngine
 
 		private static bool IsLive(MonoBehaviour b)
 		{
-			return b.enabled && b.gameObject.activeInHierarchy && Components.Contains(b);
+			return b.enabled && b.gameObject.activeInHierarchy;
 		}
 
 		/// <summary>Calls the method on every script of the object that has it; false where none has.</summary>

@@ -19,8 +19,8 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute
 	{
-		public readonly Type m_Type0;
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+		public readonly Type requiredType;
+		public RequireComponent(Type requiredComponent) { requiredType = requiredComponent; }
 	}
 
 	public class GameObject : Object
@@ -56,9 +56,9 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				if (GetComponent(r.m_Type0) == null)
+				if (GetComponent(r.requiredType) == null)
 				{
-					AddComponent(r.m_Type0);
+					AddComponent(r.requiredType);
 				}
 			}
 			Component c = (Component)Activator.CreateInstance(type, true);
