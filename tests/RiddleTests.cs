@@ -74,7 +74,7 @@ public class RiddleTests : Play
 	public void TheGraveRiddlePaysAFlorinWithItsSound()
 	{
 		Start("asdf");
-		Do("press GraveRiddle", "click 5 5", "type Gravestone", "key Return");
+		Do("press GraveRiddle", "click 5 5", "type Gravestone", "button Submit");
 		Assert.True(Shows("That was correct!\nYou found a florin!"));
 		Assert.Contains("FlorinPickup", Engine.Sounds);
 		Assert.Equal(3, DataBaseScript.LoadMoney());

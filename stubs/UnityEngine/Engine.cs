@@ -51,7 +51,6 @@ namespace UnityEngine
 		public static void Frame(float deltaTime)
 		{
 			Time.deltaTime = deltaTime;
-			Time.time += deltaTime;
 			List<MonoBehaviour> behaviours = Components.OfType<MonoBehaviour>().ToList();
 			foreach (MonoBehaviour b in behaviours)
 			{

@@ -4,9 +4,9 @@ using System;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27 }
+	public enum KeyCode { None = 0, Return = 13, Escape = 27 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, Android }
+	public enum RuntimePlatform { LinuxPlayer, Android }
 
 	public struct Touch
 	{
@@ -62,7 +62,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime;
-		public static float time;
 	}
 
 	public static class Screen
