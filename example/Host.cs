@@ -4,6 +4,7 @@
 // URL opened.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -32,6 +33,7 @@ public static class Host
 	public static void Start(string level, TextWriter output = null)
 	{
 		sOut = output ?? TextWriter.Null;
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Engine.LevelBuilder = Levels.Build;
 		Engine.QuitRequested = false;
 		Engine.Log.Clear();
