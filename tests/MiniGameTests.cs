@@ -35,6 +35,12 @@ public class MiniGameTests : Play
 		UnityEngine.Random.seed = 2;
 		Start("Memory");
 		Assert.NotEqual(lion, At("Lion 1"));
+		Assert.Contains(new[] { 1, 2, 3 }, seed =>
+		{
+			UnityEngine.Random.seed = seed;
+			Start("Memory");
+			return At("Dove 2") != new Vector3(-7.5f, 2, 0);
+		});
 	}
 
 	[Fact]

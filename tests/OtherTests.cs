@@ -18,11 +18,14 @@ public class OtherTests : Play
 		Do("wait 0.1");
 		Assert.True((At("Knife") - fallen).magnitude < 0.01f);
 		Assert.Equal(At("Ground").y, fallen.y, 2);
-		Assert.True((fallen - At("Aim")).magnitude < 3);
+		Assert.True((fallen - At("Aim")).magnitude < 0.05f);
 		Do("wait 0.2");
 		Assert.Equal(knife, At("Knife"));
 		Assert.Equal(123, Script<MeshFilter>("Player1Ground").mesh.vertices.Length);
 		Assert.Equal(243, Script<MeshFilter>("Player2Ground").mesh.vertices.Length);
+		Mesh ground = Script<MeshFilter>("Player1Ground").mesh;
+		Do("wait 0.1");
+		Assert.False((bool)ground);
 	}
 
 	[Fact]
@@ -80,6 +83,7 @@ public class OtherTests : Play
 		Start("asdf");
 		Texture first = Script<Renderer>("CapturePlane").material.mainTexture;
 		Assert.Equal(Screen.width, first.width);
+		Assert.True(((Texture2D)first).applied);
 		Do("wait 0.1");
 		Assert.NotSame(first, Script<Renderer>("CapturePlane").material.mainTexture);
 	}

@@ -104,6 +104,7 @@ public class VillageTests : Play
 		Do("wait 0.1");
 		Assert.Equal("NightSky", Script<Renderer>("Sky").material.mainTexture.name);
 		Assert.True(Script<AudioSource>("ChurchMusic").isPlaying);
+		Assert.Equal(1, Engine.Sounds.Count(s => s == "ChurchMusic"));
 		Clicks(1);
 		Assert.Equal(1, DataBaseScript.HasBeenToGrave());
 
@@ -202,7 +203,9 @@ public class VillageTests : Play
 		Do("wait 2");
 		Assert.True(Shows("FinalPainting"));
 		Assert.Equal(1, Script<Renderer>("FinalVincent").material.color.a);
-		Do("wait 2.1", "wait 1.1");
+		Do("wait 2.1");
+		Clicks(1);
+		Do("wait 1.1");
 		Assert.Equal("Credits", Application.loadedLevelName);
 	}
 

@@ -132,7 +132,7 @@ public class CreateCircleScript : MonoBehaviour
 			if(Input.GetMouseButtonDown(0))
 			{
 				g_Stage = 2;
-				g_MouseInWorldPosition.z += throwAxesMultiplierKnife * (g_HSliderOffset / maxOffset) * g_MaxThrowOffsetWorldPos;
+				g_MouseInWorldPosition.z = g_OldMouseInWorldPosition.z + throwAxesMultiplierKnife * (g_HSliderOffset / maxOffset) * g_MaxThrowOffsetWorldPos;
 			}
 			break;
 
@@ -177,7 +177,7 @@ public class CreateCircleScript : MonoBehaviour
 				g_Stage = 3;
 				g_WaitTimer = 1f;
 
-				g_MouseInWorldPosition.x += throwAxesMultiplier2Knife * (g_VSliderOffset / maxOffset2) * -g_MaxThrowOffsetWorldPos;
+				g_MouseInWorldPosition.x = g_OldMouseInWorldPosition.x + throwAxesMultiplier2Knife * (g_VSliderOffset / maxOffset2) * -g_MaxThrowOffsetWorldPos;
 			}
 			break;
 		case 3://Wait for a bit.
@@ -338,6 +338,8 @@ public class CreateCircleScript : MonoBehaviour
 
 	private void DrawGround()
 	{	
+		Destroy(g_Player1Ground.GetComponent<MeshFilter>().mesh);
+		Destroy(g_Player2Ground.GetComponent<MeshFilter>().mesh);
 		g_Player1Ground.GetComponent<MeshFilter>().mesh = CreatePlaneMesh(g_Angle, 1.0f);
 		g_Player2Ground.GetComponent<MeshFilter>().mesh = CreatePlaneMesh(360 - g_Angle, -1.0f);
 

@@ -16,6 +16,7 @@ public class RenderTextureFree
 	{
 		Texture2D tex2D = new Texture2D(Mathf.RoundToInt(captureZone.width)+destX, Mathf.RoundToInt(captureZone.height)+destY, TextureFormat.RGB24, false);
 		tex2D.ReadPixels(captureZone, destX, destY, false);
+		tex2D.Apply();
 		return tex2D;
 	}
 }

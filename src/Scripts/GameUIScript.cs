@@ -134,7 +134,7 @@ public class GameUIScript : MonoBehaviour
     {
         if(bIsBlinking)
         {
-            BlinkTimer += Time.deltaTime;
+            BlinkTimer += Event.current.type == EventType.Repaint ? Time.deltaTime : 0f;
             while(BlinkTimer > 1)
             {
                 BlinkTimer--;
@@ -252,7 +252,7 @@ public class GameUIScript : MonoBehaviour
         GUI.color = new Color(1,1,1,1);
         if(m_CountDownFirstPlaneTimer > 0 && DataBaseScript.GetStartedGameState())
         {
-            m_CountDownFirstPlaneTimer -= Time.deltaTime;
+            m_CountDownFirstPlaneTimer -= Event.current.type == EventType.Repaint ? Time.deltaTime : 0f;
             float alpha = m_CountDownFirstPlaneTimer / m_MaxCountDownFirstPlaneTimer;
             GUI.color = new Color(1,1,1,alpha);
             GUI.Button(new Rect(0,200,Screen.width,Screen.height), "", m_StartUpGUIContent);

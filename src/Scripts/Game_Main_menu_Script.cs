@@ -88,8 +88,8 @@ public class Game_Main_menu_Script : MonoBehaviour
 
 		if(m_PlayTimer)
 		{
-			m_IntroCounter += Time.deltaTime;
-			if(m_IntroCounter > g_IntroMaxCounter)
+			m_IntroCounter += Event.current.type == EventType.Repaint ? Time.deltaTime : 0f;
+			if(m_IntroCounter > g_IntroMaxCounter && Event.current.type == EventType.Repaint)
 			{
 				m_IntroFadeCounter += Time.deltaTime;
 				m_SecondAudioSource.volume -= Time.deltaTime * 0.2f;

@@ -144,7 +144,7 @@ public class NPC_Riddle2 : NPCDialogScript
                     GUI.Label(line3Rect, "Well done, Vincent. I've been stuck on that one all morning.", s.LabelGUIStyle);
 
                     mIsCorrectAnswerGiven = true;
-                    DataBaseScript.Riddle2State = mState;
+                    DataBaseScript.Riddle2State = ALREADY_SOLVED;
                     DataBaseScript.Riddle2IsCorrectAnswerGivenState = mIsCorrectAnswerGiven;
                 }
 

@@ -144,7 +144,7 @@ public class NPC_Riddle3 : NPCDialogScript
                     GUI.Label(line3Rect, "Well done, Vincent. I've been stuck on that one all morning.", s.LabelGUIStyle);
 
                     mIsCorrectAnswerGiven = true;
-                    DataBaseScript.Riddle3State = mState;
+                    DataBaseScript.Riddle3State = ALREADY_SOLVED;
                     DataBaseScript.Riddle3IsCorrectAnswerGivenState = mIsCorrectAnswerGiven;
                 }
 

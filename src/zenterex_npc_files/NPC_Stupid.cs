@@ -41,6 +41,7 @@ public class NPC_Stupid : NPCDialogScript
     void Start()
     {
         mState = DataBaseScript.GetNPCStupidState();
+        HackedInFloatFOrFadeLOL = 0.0f;
     }
 
     void Update()
@@ -114,7 +115,7 @@ public class NPC_Stupid : NPCDialogScript
                         GUI.Label(s.Get3LineRect(), "Vincent: Yes, father.", s.LabelGUIStyle);
                         break;
                     case WAIT_FOR_FADE_TO_FINAL:
-                        mTimer += Time.deltaTime;
+                        mTimer += Event.current.type == EventType.Repaint ? Time.deltaTime : 0.0f;
                         if (mTimer > 6.0f)
                         {
                             mState = AT_FINAL;
@@ -157,6 +158,7 @@ public class NPC_Stupid : NPCDialogScript
                         {
                             percentVoice = 1.0f;
                             mState = SHOULD_GET_BACK;
+                            VoiceOverAudioSource.Stop();
                         }
 
                         break;
@@ -165,7 +167,7 @@ public class NPC_Stupid : NPCDialogScript
                         GUI.Label(s.Get3LineRect(), "Theodorus: Come, Vincent, we should get back. It's getting late.", s.LabelGUIStyle);
                         break;
                     case WAIT_FOR_FADE_TO_BEDROOM:
-                        mTimer += Time.deltaTime;
+                        mTimer += Event.current.type == EventType.Repaint ? Time.deltaTime : 0.0f;
                         if (mTimer > 6.0f)
                         {
                             mState = HOW_WAS_YOUR_DAY;
@@ -216,7 +218,7 @@ public class NPC_Stupid : NPCDialogScript
                             Application.LoadLevel("Credits");
                         }
                         print(HackedInFloatFOrFadeLOL);
-                        HackedInFloatFOrFadeLOL += Time.deltaTime;
+                        HackedInFloatFOrFadeLOL += Event.current.type == EventType.Repaint ? Time.deltaTime : 0.0f;
                         GUI.color = new Color(1.0f, 1.0f, 1.0f, HackedInFloatFOrFadeLOL);
                         GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), m_BlackTexture, ScaleMode.StretchToFill, true, 0);
                         GUI.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
@@ -281,6 +283,7 @@ public class NPC_Stupid : NPCDialogScript
                     mState = PRE_FADE_TO_IMG;
                     break;
                 case FADE_TO_IMG:
+                case FADE_TO_MENU:
                     break;
                 default:
                     mState++;

@@ -7,6 +7,7 @@ namespace UnityEngine
 	public enum KeyCode { None = 0, Return = 13, Escape = 27 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public enum RuntimePlatform { LinuxPlayer, Android }
+	public enum EventType { Repaint }
 
 	public struct Touch
 	{
@@ -17,6 +18,9 @@ namespace UnityEngine
 	{
 		public static readonly Event current = new Event();
 		public KeyCode keyCode;
+
+		/// <summary>OnGUI runs once a frame here, the pass that draws: Unity's Repaint.</summary>
+		public EventType type { get { return EventType.Repaint; } }
 	}
 
 	public static class Input

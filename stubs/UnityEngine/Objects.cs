@@ -9,10 +9,17 @@ namespace UnityEngine
 	public class Object
 	{
 		private string mName = "";
+		private bool mDestroyed;
 
 		public virtual string name { get { return mName; } set { mName = value; } }
 
-		public static implicit operator bool(Object o) { return (object)o != null; }
+		public static implicit operator bool(Object o) { return (object)o != null && !o.mDestroyed; }
+
+		/// <summary>From then on the object tests false, as in Unity. The scripts destroy only meshes, which nothing else holds.</summary>
+		public static void Destroy(Object obj)
+		{
+			if ((object)obj != null) obj.mDestroyed = true;
+		}
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 	}
 

@@ -20,9 +20,18 @@ namespace UnityEngine
 			this.height = height;
 		}
 
-		/// <summary>With no renderer there is nothing on the screen to read: the pixels stay blank.</summary>
+		/// <summary>Whether the pixels last set are on the texture that would be drawn: only Apply puts them there.</summary>
+		public bool applied { get; private set; } = true;
+
+		/// <summary>With no renderer there is nothing on the screen to read: the pixels stay blank, but are set.</summary>
 		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
 		{
+			applied = false;
+		}
+
+		public void Apply()
+		{
+			applied = true;
 		}
 	}
 

@@ -43,7 +43,7 @@ public class MemoryAIScript {
             if( !bSuperAI )
             {
                 // RANDOM ADD TO LIST
-                int a = Random.Range(0, n.Count);
+                int a = Random.Range(0, n.Count + 1);
                 n.Insert(a, X);
             }
             else 

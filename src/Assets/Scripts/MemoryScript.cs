@@ -69,7 +69,7 @@ public class MemoryScript : MonoBehaviour {
         foreach( MemoryCardScript card in AllCardsList )
         {
             int cnt = postns.Count;
-            int rand = Random.Range(0, cnt);
+            int rand = Random.Range(0, cnt + 1);
             postns.Insert(rand, card.transform.position);
         }
 

@@ -155,7 +155,7 @@ public class NPC_Father : NPCDialogScript
 
                 case WAIT_FOR_FADE_TO_GRAVE:
 
-                    mTimer += Time.deltaTime;
+                    mTimer += Event.current.type == EventType.Repaint ? Time.deltaTime : 0.0f;
 
                     if (mTimer > 6)
                     {
@@ -175,10 +175,13 @@ public class NPC_Father : NPCDialogScript
                     GUI.Label(s.Get3LineRect(), "Theodorus:\nI have a service now, Vincent. You can stay here and pay your respects to your brother's grave if you like. I would like to talk to you after the service, we have more to discuss.", s.LabelGUIStyle);
                     DataBaseScript.SetDayState(false);
 
-                    CurchAtGraveMusic.volume = 1.0f;
-                    CurchAtGraveMusic.Play();
+                    if (!CurchAtGraveMusic.isPlaying)
+                    {
+                        CurchAtGraveMusic.volume = 1.0f;
+                        CurchAtGraveMusic.Play();
                     
-                    print("Playing church music");
+                        print("Playing church music");
+                    }
                     break;
 
                 default:
