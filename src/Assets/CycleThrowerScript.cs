@@ -32,7 +32,7 @@ public class CreateCircleScript : MonoBehaviour
 	//Slider variables
 	private float g_HSliderOffset;
 	private float g_VSliderOffset;
-	private int g_SliderAddtionRuler;
+	private int g_SliderDirection;
 
 	public int g_Angle;
 
@@ -63,7 +63,7 @@ public class CreateCircleScript : MonoBehaviour
 
 		g_WaitTimer = 0.0f;
 		g_Stage = 0;
-		g_SliderAddtionRuler = 1;
+		g_SliderDirection = 1;
 
 		g_HSliderOffset = 0.0f;
 		g_VSliderOffset = 0.0f;
@@ -108,16 +108,16 @@ public class CreateCircleScript : MonoBehaviour
 			g_Knife.renderer.enabled = true;
 			g_HorFrontSlider.renderer.enabled = true;
 
-			g_HSliderOffset += Time.deltaTime * g_SliderAddtionRuler * sliderSpeed;
+			g_HSliderOffset += Time.deltaTime * g_SliderDirection * sliderSpeed;
 			if(g_HSliderOffset > maxOffset)
 			{
 				g_HSliderOffset = maxOffset;
-				g_SliderAddtionRuler *= -1;
+				g_SliderDirection *= -1;
 			}
 			if(g_HSliderOffset < -maxOffset)
 			{
 				g_HSliderOffset = -maxOffset;
-				g_SliderAddtionRuler *= -1;
+				g_SliderDirection *= -1;
 			}
 
 			g_HorFrontSlider.transform.position = g_HBasePos + g_HorFrontSlider.transform.right * g_HSliderOffset;
@@ -143,16 +143,16 @@ public class CreateCircleScript : MonoBehaviour
 			g_VerBackgroundSlider.renderer.enabled = true;
 			g_VerFrontSlider.renderer.enabled = true;
 
-			g_VSliderOffset += Time.deltaTime * g_SliderAddtionRuler * sliderSpeed2;
+			g_VSliderOffset += Time.deltaTime * g_SliderDirection * sliderSpeed2;
 			if(g_VSliderOffset > maxOffset2)
 			{
 				g_VSliderOffset = maxOffset2;
-				g_SliderAddtionRuler *= -1;
+				g_SliderDirection *= -1;
 			}
 			if(g_VSliderOffset < -maxOffset2)
 			{
 				g_VSliderOffset = -maxOffset2;
-				g_SliderAddtionRuler *= -1;
+				g_SliderDirection *= -1;
 			}
 			
 			g_VerFrontSlider.transform.position = g_VBasePos + g_VerFrontSlider.transform.forward * g_VSliderOffset;

@@ -5,7 +5,7 @@ public static class DataBaseScript
 {
 	private static string m_PlayerNodeName = "StartNode";
 	private static string m_CamPosName = "";
-	private static int m_PlayerMoneyzzz = 2;
+	private static int m_PlayerMoney = 2;
 
 	private static int m_ItemsState = 0;
 
@@ -82,7 +82,7 @@ public static class DataBaseScript
 		m_FatherStateHasSolvedRiddle = a_State;
 	}
 
-	public static void SetNPCRiddleState(int a_State)
+	public static void SetNPCRiddle1State(int a_State)
 	{
 		m_Riddle1State = a_State;
 	}
@@ -126,7 +126,7 @@ public static class DataBaseScript
 		m_TeacherState = a_State;
 	}
 
-	public static void SetNPCRTeacherHasCompletedTestState(bool a_State)
+	public static void SetNPCTeacherHasCompletedTestState(bool a_State)
 	{
 		m_TeacherHasCompletedTest = a_State;
 	}
@@ -154,7 +154,7 @@ public static class DataBaseScript
 
 	public static void SetMoney(int a_Money)
 	{
-		m_PlayerMoneyzzz = a_Money;
+		m_PlayerMoney = a_Money;
 	}
 
 	public static void SetItems(int a_ItemsState)
@@ -186,7 +186,7 @@ public static class DataBaseScript
 	{
 		m_CamPosName = "";
 		m_PlayerNodeName = "StartNode";
-		m_PlayerMoneyzzz = 2;
+		m_PlayerMoney = 2;
 		m_ItemsState = 0;
 		m_HasBeenToGrave = 0;
 		m_HasSpokenToFatherAfterGrave = 0;
@@ -254,7 +254,7 @@ public static class DataBaseScript
 		return m_FatherStateHasSolvedRiddle;
 	}
 	
-	public static int GetNPCRiddleState()
+	public static int GetNPCRiddle1State()
 	{
 		return m_Riddle1State;
 	}
@@ -297,7 +297,7 @@ public static class DataBaseScript
 		return m_TeacherState;
 	}
 	
-	public static bool GetNPCRTeacherHasCompletedTestState()
+	public static bool GetNPCTeacherHasCompletedTestState()
 	{
 		return m_TeacherHasCompletedTest;
 	}
@@ -332,7 +332,7 @@ public static class DataBaseScript
 	
 	public static int LoadMoney()
 	{
-		return m_PlayerMoneyzzz;
+		return m_PlayerMoney;
 	}
 	
 	

@@ -31,7 +31,7 @@ public class GameUIScript : MonoBehaviour
     private bool bIsBlinking = false;
     private float BlinkTimer = 0;
     
-    private int InventorieIsOpenAndMouseIscorrect = 0;
+    private int BookReadingStep = 0;
     
     public int GetScreenCenterX()
     {
@@ -73,24 +73,24 @@ public class GameUIScript : MonoBehaviour
     
     public Rect Get3Button1Rect()
     {
-        Rect mBoxRect = GetBoxRect();
-        return new Rect(mBoxRect.x + 40,
+        Rect boxRect = GetBoxRect();
+        return new Rect(boxRect.x + 40,
                         GetBoxRect().y + GetBoxRect().height / 6 * 2 + 10,
                         GetBoxRect().width - 80,
                         GetBoxRect().height / 6);
     }
     public Rect Get3Button2Rect()
     {
-        Rect mBoxRect = GetBoxRect();
-        return new Rect(mBoxRect.x + 40,
+        Rect boxRect = GetBoxRect();
+        return new Rect(boxRect.x + 40,
                         GetBoxRect().y + GetBoxRect().height / 6 * 3 + 10,
                         GetBoxRect().width - 80,
                         GetBoxRect().height / 6);
     }
     public Rect Get3Button3Rect()
     {
-        Rect mBoxRect = GetBoxRect();
-        return new Rect(mBoxRect.x + 40,
+        Rect boxRect = GetBoxRect();
+        return new Rect(boxRect.x + 40,
                         GetBoxRect().y + GetBoxRect().height / 6 * 4 + 10,
                         GetBoxRect().width - 80,
                         GetBoxRect().height / 6);
@@ -98,16 +98,16 @@ public class GameUIScript : MonoBehaviour
     
     public Rect Get2Button1Rect()
     {
-        Rect mBoxRect = GetBoxRect();
-        return new Rect(mBoxRect.x + 60,
+        Rect boxRect = GetBoxRect();
+        return new Rect(boxRect.x + 60,
                         GetBoxRect().y + GetBoxRect().height / 3 * 2 ,
                         GetBoxRect().width / 2 - 80,
                         GetBoxRect().height / 3 - 10);
     }
     public Rect Get2Button2Rect()
     {
-        Rect mBoxRect = GetBoxRect();
-        return new Rect(mBoxRect.x + 40 + GetBoxRect().width / 2,
+        Rect boxRect = GetBoxRect();
+        return new Rect(boxRect.x + 40 + GetBoxRect().width / 2,
                         GetBoxRect().y + GetBoxRect().height / 3 * 2,
                         GetBoxRect().width / 2 - 80,
                         GetBoxRect().height / 3 - 10);
@@ -124,9 +124,9 @@ public class GameUIScript : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        if(Input.GetMouseButtonUp(0) && InventorieIsOpenAndMouseIscorrect == 1)
+        if(Input.GetMouseButtonUp(0) && BookReadingStep == 1)
         {
-            InventorieIsOpenAndMouseIscorrect ++;
+            BookReadingStep ++;
         }
     }
 
@@ -152,11 +152,11 @@ public class GameUIScript : MonoBehaviour
             
         }
         
-        if(InventorieIsOpenAndMouseIscorrect == 2)
+        if(BookReadingStep == 2)
         {
         if(GUI.Button(new Rect(0,0,Screen.width,Screen.height), "", FullScreenButtonGUIStyle))
         {
-                InventorieIsOpenAndMouseIscorrect ++;
+                BookReadingStep ++;
         }
 
         GUI.Box(GetBoxRect(), "", BoxGUIStyle);
@@ -164,11 +164,11 @@ public class GameUIScript : MonoBehaviour
                                    "We emphasise man's training by God, the presence of god is in all things to seek the presence of god is to become close with nature."
                                    , LabelGUIStyle);
         }
-        if(InventorieIsOpenAndMouseIscorrect ==3)
+        if(BookReadingStep ==3)
         {
         if(GUI.Button(new Rect(0,0,Screen.width,Screen.height), "", FullScreenButtonGUIStyle))
         {
-            InventorieIsOpenAndMouseIscorrect =0;
+            BookReadingStep =0;
         }
             GUI.Box(GetBoxRect(), "", BoxGUIStyle);
             GUI.Label(Get3LineRect(),
@@ -206,11 +206,11 @@ public class GameUIScript : MonoBehaviour
                    && Input.mousePosition.y < (Screen.height / 2 - stackHeight / 2) + stackHeight - stackHeight/20)
                 {
                     InventoryStackStyle.normal.background = (Texture2D)Resources.Load("Inventory_StackBook2");
-                    InventorieIsOpenAndMouseIscorrect =1;
+                    BookReadingStep =1;
                 }
                 else
                 {
-                    InventorieIsOpenAndMouseIscorrect =0;
+                    BookReadingStep =0;
                 }
             }
             if(itemState == 0)

@@ -26,7 +26,7 @@ public class Game_Main_menu_Script : MonoBehaviour
 	public float g_IntroMaxCounter;
 	private float m_IntroFadeCounter;
 	public float g_IntroMaxFadeCounter;
-	private bool m_StillInInro = true;
+	private bool m_StillInIntro = true;
 
 	private bool m_PlayTimer;
 
@@ -41,7 +41,7 @@ public class Game_Main_menu_Script : MonoBehaviour
 	private void Update () 
 	{
 
-		if (m_StillInInro) 
+		if (m_StillInIntro) 
 		{
 			m_IntroCounter += Time.deltaTime;
 			if(m_IntroCounter > g_IntroMaxCounter)
@@ -51,7 +51,7 @@ public class Game_Main_menu_Script : MonoBehaviour
 			if(m_IntroFadeCounter > g_IntroMaxFadeCounter)
 			{
 				print ("fading ended");
-				m_StillInInro = false;
+				m_StillInIntro = false;
 			}
 			else
 			{
@@ -70,21 +70,21 @@ public class Game_Main_menu_Script : MonoBehaviour
 		float voicetimer = (float)Camera.main.audio.timeSamples / (float)m_VoiceSound.samples;
 
 		float lengthfadepart = 0.12f;
-		float seconfadepart = 0.24f;
-		float delta = seconfadepart - lengthfadepart;
+		float secondfadepart = 0.24f;
+		float delta = secondfadepart - lengthfadepart;
 
-		float DemOldAlpharggg = Mathf.Clamp((voicetimer - lengthfadepart) / delta, 0, 1);
+		float voiceFadeAlpha = Mathf.Clamp((voicetimer - lengthfadepart) / delta, 0, 1);
 
 		if(m_PlayTimer && !Camera.main.audio.isPlaying)
 		{
-			DemOldAlpharggg = 1f;
+			voiceFadeAlpha = 1f;
 		}
 
 		print ("voicetime: "+ voicetimer);
 		guiTexture.pixelInset = new Rect(Screen.width / 2, Screen.height / 2, 0, 0);
 		Color guiColor = guiTexture.color;
 		guiColor.a *= 0f;
-		guiTexture.color = guiColor + new Color(0, 0, 0, DemOldAlpharggg / 2f);
+		guiTexture.color = guiColor + new Color(0, 0, 0, voiceFadeAlpha / 2f);
 
 		if(m_PlayTimer)
 		{
@@ -106,7 +106,7 @@ public class Game_Main_menu_Script : MonoBehaviour
 			}
 		}
 
-		if (m_StillInInro || m_PlayTimer) 
+		if (m_StillInIntro || m_PlayTimer) 
 		{
 			return;
 		}

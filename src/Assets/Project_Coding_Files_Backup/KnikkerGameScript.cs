@@ -148,8 +148,8 @@ public class KnikkerGameScript : MonoBehaviour {
 		PointHasBeenMade = false;
 		playerBall.transform.localPosition = NewSpawn;
 		
-		SkinnedMeshRenderer XX = ((SkinnedMeshRenderer)HandMesh.GetComponent(typeof(SkinnedMeshRenderer)));
-		XX.enabled = false;
+		SkinnedMeshRenderer handRenderer = ((SkinnedMeshRenderer)HandMesh.GetComponent(typeof(SkinnedMeshRenderer)));
+		handRenderer.enabled = false;
 		
 		BallStartPosition = playerBall.transform.position;
 	}
@@ -204,8 +204,8 @@ public class KnikkerGameScript : MonoBehaviour {
 		
 		if(playerBall.rigidbody.velocity.magnitude > MaxBallVelocityCap)
 		{
-			float xzs = playerBall.rigidbody.velocity.magnitude / MaxBallVelocityCap;
-			playerBall.rigidbody.velocity = (playerBall.rigidbody.velocity) / xzs;
+			float speedOverCap = playerBall.rigidbody.velocity.magnitude / MaxBallVelocityCap;
+			playerBall.rigidbody.velocity = (playerBall.rigidbody.velocity) / speedOverCap;
 		}
 		
 		if(PointHasBeenMade == true)
@@ -234,10 +234,10 @@ public class KnikkerGameScript : MonoBehaviour {
 		
 		SetHandPosition();
 		
-		Vector3 kkkkk = playerBall.rigidbody.velocity;
-		kkkkk.Normalize();
-		kkkkk *= Time.deltaTime;
-		playerBall.rigidbody.velocity -= kkkkk*DampingFactor;
+		Vector3 damping = playerBall.rigidbody.velocity;
+		damping.Normalize();
+		damping *= Time.deltaTime;
+		playerBall.rigidbody.velocity -= damping*DampingFactor;
 		
 		CheckNextTurn();
 		
@@ -301,11 +301,11 @@ public class KnikkerGameScript : MonoBehaviour {
 		}
 		else
 		{
-			Vector3 pppp = KnikkerPotje.transform.position;
-			Vector3 bbbb = playerBall.transform.position;
-			pppp.y = 0.0f;
-			bbbb.y = 0.0f;
-			Vector3 g = pppp - bbbb;
+			Vector3 potPos = KnikkerPotje.transform.position;
+			Vector3 ballPos = playerBall.transform.position;
+			potPos.y = 0.0f;
+			ballPos.y = 0.0f;
+			Vector3 g = potPos - ballPos;
 			g.Normalize();
 			Hand.transform.position = playerBall.transform.position + new Vector3(0, HeightFromMarble, 0) + (-g)*DistanceFromMarble;
 		}
@@ -354,8 +354,8 @@ public class KnikkerGameScript : MonoBehaviour {
 				
 					ReadyForNextTurn = true;
 					
-					SkinnedMeshRenderer XX = ((SkinnedMeshRenderer)HandMesh.GetComponent(typeof(SkinnedMeshRenderer)));
-					XX.enabled = true;
+					SkinnedMeshRenderer handRenderer = ((SkinnedMeshRenderer)HandMesh.GetComponent(typeof(SkinnedMeshRenderer)));
+					handRenderer.enabled = true;
 					Hand.SampleAnimation(Hand.animation.clip, 0.0f);
 					
 					Projector p = (Projector)HandArrow.GetComponent<Projector>();
@@ -376,13 +376,13 @@ public class KnikkerGameScript : MonoBehaviour {
 		else
 		{
 			ReadyForNextTurn = false;
-			SkinnedMeshRenderer XX = ((SkinnedMeshRenderer)HandMesh.GetComponent(typeof(SkinnedMeshRenderer)));
+			SkinnedMeshRenderer handRenderer = ((SkinnedMeshRenderer)HandMesh.GetComponent(typeof(SkinnedMeshRenderer)));
 			if(HandFadeDelayTimer <= 0.0f)
 			{
 				Projector p = (Projector)HandArrow.GetComponent<Projector>();
 				p.enabled = false;
 				
-				XX.enabled = false;
+				handRenderer.enabled = false;
 			}
 		}
 	}
@@ -443,8 +443,8 @@ public class KnikkerGameScript : MonoBehaviour {
 				
 				Hand.animation.Play("push");
 				
-				AudioSource XX = GetComponent<AudioSource>();
-				XX.PlayOneShot(HitMarbleSound);
+				AudioSource audioSource = GetComponent<AudioSource>();
+				audioSource.PlayOneShot(HitMarbleSound);
 				HandFadeDelayTimer = TimeHandIsVisibleAfterPush;
 				
 				Projector p = (Projector)HandArrow.GetComponent<Projector>();
@@ -539,8 +539,8 @@ public class KnikkerGameScript : MonoBehaviour {
 					
 					Hand.animation.Play("push");
 					
-					AudioSource XX = GetComponent<AudioSource>();
-					XX.PlayOneShot(HitMarbleSound);
+					AudioSource audioSource = GetComponent<AudioSource>();
+					audioSource.PlayOneShot(HitMarbleSound);
 					
 					HandFadeDelayTimer = TimeHandIsVisibleAfterPush;
 					

@@ -50,16 +50,16 @@ public class MemoryAIScript {
                 n.Add(X);
         }
 
-        int num = 0;
+        int numRevealed = 0;
         foreach( MemoryCardScript m in n )
         {
             if( m.IsAvailable() )
             {
                 m.Reveal();
-                num++;
+                numRevealed++;
             }
             
-            if( num >= 2 )
+            if( numRevealed >= 2 )
                 break;
         }
     }

@@ -114,8 +114,8 @@ public class MemoryCardScript : MonoBehaviour {
             return;
 
         GameObject o = GameObject.Find("Main Camera");
-        AudioSource audioSour = o.GetComponent<AudioSource>();
-        audioSour.PlayOneShot(FlipSound);
+        AudioSource audioSource = o.GetComponent<AudioSource>();
+        audioSource.PlayOneShot(FlipSound);
 
         Reveal();
     }

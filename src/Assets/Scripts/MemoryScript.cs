@@ -62,20 +62,20 @@ public class MemoryScript : MonoBehaviour {
 
         singleton = this;
         
-        ArrayList postns = new ArrayList();
+        ArrayList positions = new ArrayList();
         
         AllCardsList = AllCards.GetComponentsInChildren<MemoryCardScript>();
 
         foreach( MemoryCardScript card in AllCardsList )
         {
-            int cnt = postns.Count;
+            int cnt = positions.Count;
             int rand = Random.Range(0, cnt + 1);
-            postns.Insert(rand, card.transform.position);
+            positions.Insert(rand, card.transform.position);
         }
 
         for( int i = 0; i < AllCardsList.Length; ++i )
         {
-            AllCardsList[i].SetOriginalPosition((Vector3)postns[i]);
+            AllCardsList[i].SetOriginalPosition((Vector3)positions[i]);
         }
 
         PlayerStacksOriginal = new Vector3[PlayerStacks.Length];
@@ -143,16 +143,16 @@ public class MemoryScript : MonoBehaviour {
             randStack.Insert(rand, card);
         }
 
-        int num = 0;
+        int numRevealed = 0;
         foreach( MemoryCardScript m in randStack )
         {
             if( m.IsAvailable() )
             {
                 m.Reveal();
-                num++;
+                numRevealed++;
             }
 
-            if( num >= 2 )
+            if( numRevealed >= 2 )
                 break;
         }
     }

@@ -27,14 +27,14 @@ public class NPC_Teacher : NPCDialogScript
 	void Start()
 	{
 		mState = DataBaseScript.GetNPCTeacherState();
-		mHasCompletedTest = DataBaseScript.GetNPCRTeacherHasCompletedTestState();
+		mHasCompletedTest = DataBaseScript.GetNPCTeacherHasCompletedTestState();
 	}
 	
 	// Update is called once per frame
 	void Update()
 	{
 		DataBaseScript.SetNPCTeacherState(mState);
-		DataBaseScript.SetNPCRTeacherHasCompletedTestState(mHasCompletedTest);
+		DataBaseScript.SetNPCTeacherHasCompletedTestState(mHasCompletedTest);
 	}
 	
 	public override bool RenderGUI(GameUIScript s)

@@ -20,7 +20,7 @@ public class NPC_Riddle1 : NPCDialogScript
 
     void Start()
     {
-        mState = DataBaseScript.GetNPCRiddleState();
+        mState = DataBaseScript.GetNPCRiddle1State();
         mIsCorrectAnswerGiven = DataBaseScript.GetNPCRiddle1IsCorrectAnswerGivenState();
     }
 
@@ -151,7 +151,7 @@ public class NPC_Riddle1 : NPCDialogScript
                 GUI.Box(r, "", s.BoxGUIStyle);
                 GUI.Label(r3Line, "Well done, Vincent. I've been stuck on that one all morning.", s.LabelGUIStyle);
                 mIsCorrectAnswerGiven = true;
-                DataBaseScript.SetNPCRiddleState(ALREADY_SOLVED);
+                DataBaseScript.SetNPCRiddle1State(ALREADY_SOLVED);
                 DataBaseScript.SetNPCRiddle1IsCorrectAnswerGivenState(mIsCorrectAnswerGiven);
                 break;
 

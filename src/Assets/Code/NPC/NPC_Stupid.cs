@@ -36,12 +36,12 @@ public class NPC_Stupid : NPCDialogScript
     public GUIStyle SkipButtonHack;
     private bool skipbool = false;
 
-    private static float HackedInFloatFOrFadeLOL;
+    private static float sFadeToCreditsAlpha;
 
     void Start()
     {
         mState = DataBaseScript.GetNPCStupidState();
-        HackedInFloatFOrFadeLOL = 0.0f;
+        sFadeToCreditsAlpha = 0.0f;
     }
 
     void Update()
@@ -132,17 +132,17 @@ public class NPC_Stupid : NPCDialogScript
                         
                         float voiceOverPercent = (float)VoiceOverAudioSource.timeSamples / (float)VoiceOver2.samples;
                         
-                        float MaxVoiceOverTime = 0.15f;
-                        float MinVoiceOverTime = 0.35f;
-                        float OSP = MinVoiceOverTime - MaxVoiceOverTime;
-                        float percentVoice = Mathf.Clamp((voiceOverPercent - MaxVoiceOverTime) / OSP, 0.0f, 1.0f);
+                        float transparentAt = 0.15f;
+                        float opaqueAt = 0.35f;
+                        float fadeLength = opaqueAt - transparentAt;
+                        float percentVoice = Mathf.Clamp((voiceOverPercent - transparentAt) / fadeLength, 0.0f, 1.0f);
                         
                         if (voiceOverPercent > 0.5f)
                         {
-                            MaxVoiceOverTime = 0.98f;
-                            MinVoiceOverTime = 0.88f;
-                            OSP = MinVoiceOverTime - MaxVoiceOverTime;
-                            percentVoice = Mathf.Clamp((voiceOverPercent - MaxVoiceOverTime) / OSP, 0.0f, 1.0f);
+                            transparentAt = 0.98f;
+                            opaqueAt = 0.88f;
+                            fadeLength = opaqueAt - transparentAt;
+                            percentVoice = Mathf.Clamp((voiceOverPercent - transparentAt) / fadeLength, 0.0f, 1.0f);
                         }
                         
                         GUI.color = new Color(1.0f, 1.0f, 1.0f, percentVoice);
@@ -192,8 +192,8 @@ public class NPC_Stupid : NPCDialogScript
 
                         float minTheoVoiceOverTime = 0.06f;
                         float maxTheoVoiceOverTime = 0.16f;
-                        float theoOSP = maxTheoVoiceOverTime - minTheoVoiceOverTime;
-                        float percentTheo = Mathf.Clamp((theoPercent - minTheoVoiceOverTime) / theoOSP, 0.0f, 1.0f);
+                        float theoFadeLength = maxTheoVoiceOverTime - minTheoVoiceOverTime;
+                        float percentTheo = Mathf.Clamp((theoPercent - minTheoVoiceOverTime) / theoFadeLength, 0.0f, 1.0f);
 
                         if (VoiceOverAudioSource.isPlaying == false)
                         {
@@ -213,13 +213,13 @@ public class NPC_Stupid : NPCDialogScript
 
                         break;
                     case FADE_TO_MENU:
-                        if (HackedInFloatFOrFadeLOL >= 1.0f)
+                        if (sFadeToCreditsAlpha >= 1.0f)
                         {
                             Application.LoadLevel("Credits");
                         }
-                        print(HackedInFloatFOrFadeLOL);
-                        HackedInFloatFOrFadeLOL += Event.current.type == EventType.Repaint ? Time.deltaTime : 0.0f;
-                        GUI.color = new Color(1.0f, 1.0f, 1.0f, HackedInFloatFOrFadeLOL);
+                        print(sFadeToCreditsAlpha);
+                        sFadeToCreditsAlpha += Event.current.type == EventType.Repaint ? Time.deltaTime : 0.0f;
+                        GUI.color = new Color(1.0f, 1.0f, 1.0f, sFadeToCreditsAlpha);
                         GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), m_BlackTexture, ScaleMode.StretchToFill, true, 0);
                         GUI.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
                         break;
