@@ -302,7 +302,7 @@ public class CreateCircleScript : MonoBehaviour
 		float seablad = vectorMouseFromGround.z;
 		float endje = vectorMouseFromGround.x;
 
-		float angle = Mathf.Repeat((Mathf.Atan2(seablad, endje) / 3.1415927f * 180) + 270, 360);
+		float angle = Mathf.Repeat((Mathf.Atan2(seablad, endje) / Mathf.PI * 180) + 270, 360);
 		return angle;
 
 	}

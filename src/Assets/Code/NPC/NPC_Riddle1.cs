@@ -39,9 +39,9 @@ public class NPC_Riddle1 : NPCDialogScript
 
         if (mIsCorrectAnswerGiven)
         {
-            if (mState == 0)
+            if (mState == INITIAL_TEXT)
             {
-                mState = 4;
+                mState = ALREADY_SOLVED;
             }
         }
 
@@ -58,7 +58,7 @@ public class NPC_Riddle1 : NPCDialogScript
 
                 if (GUI.Button(s.Get2Button2Rect(), "No", s.ButtonGUIStyle))
                 {
-                    mState = 0;
+                    mState = INITIAL_TEXT;
                     return false;
                 }
                 break;

@@ -77,7 +77,7 @@ public class NPC_Anna : NPCDialogScript
                         GUI.Label(s.Get3LineRect(), "Anna: Where do you think? At the Church, of course!", s.LabelGUIStyle);
                     }
                     break;
-                case 8:
+                case CARD_GAME_TEXT:
                     {
                         GUI.Box(r, string.Empty, s.BoxGUIStyle);
                         if( DataBaseScript.GetNPCFatherState() == 0 )
