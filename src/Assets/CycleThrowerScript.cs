@@ -299,10 +299,7 @@ public class CreateCircleScript : MonoBehaviour
 		vectorMouseFromGround.Normalize();
 
 		//Calculate mouse angle relative to center of a world.
-		float seablad = vectorMouseFromGround.z;
-		float endje = vectorMouseFromGround.x;
-
-		float angle = Mathf.Repeat((Mathf.Atan2(seablad, endje) / Mathf.PI * 180) + 270, 360);
+		float angle = Mathf.Repeat((Mathf.Atan2(vectorMouseFromGround.z, vectorMouseFromGround.x) / Mathf.PI * 180) + 270, 360);
 		return angle;
 
 	}

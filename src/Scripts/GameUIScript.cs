@@ -176,8 +176,7 @@ public class GameUIScript : MonoBehaviour
         }
 
 
-        float a = m_NPC_StupidSript.m_AlphaFadeUnit;
-        GUI.color = new Color(1,1,1,1 - a);
+        GUI.color = new Color(1,1,1,1 - m_NPC_StupidSript.m_AlphaFadeUnit);
         if (GUI.Button(new Rect(Screen.width - 69 - 10, 20, 59, 59), "", InventoryButtonStyle))
         {
             m_bShowInventory = !m_bShowInventory;

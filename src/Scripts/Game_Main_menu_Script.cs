@@ -67,7 +67,7 @@ public class Game_Main_menu_Script : MonoBehaviour
 		{
 			alpha = 1f - alpha;
 		}
-		float voicetimer = (float)Camera.main.audio.timeSamples / (float)m_VoiceSound.samples;
+		float voicetimer = (float)Camera.main.audio.timeSamples / m_VoiceSound.samples;
 
 		float lengthfadepart = 0.12f;
 		float secondfadepart = 0.24f;

@@ -358,7 +358,7 @@ public class KnikkerGameScript : MonoBehaviour {
 					handRenderer.enabled = true;
 					Hand.SampleAnimation(Hand.animation.clip, 0.0f);
 					
-					Projector p = (Projector)HandArrow.GetComponent<Projector>();
+					Projector p = HandArrow.GetComponent<Projector>();
 					p.enabled = true;
 					print ("yoyoyo");
 					
@@ -379,7 +379,7 @@ public class KnikkerGameScript : MonoBehaviour {
 			SkinnedMeshRenderer handRenderer = ((SkinnedMeshRenderer)HandMesh.GetComponent(typeof(SkinnedMeshRenderer)));
 			if(HandFadeDelayTimer <= 0.0f)
 			{
-				Projector p = (Projector)HandArrow.GetComponent<Projector>();
+				Projector p = HandArrow.GetComponent<Projector>();
 				p.enabled = false;
 				
 				handRenderer.enabled = false;
@@ -447,7 +447,7 @@ public class KnikkerGameScript : MonoBehaviour {
 				audioSource.PlayOneShot(HitMarbleSound);
 				HandFadeDelayTimer = TimeHandIsVisibleAfterPush;
 				
-				Projector p = (Projector)HandArrow.GetComponent<Projector>();
+				Projector p = HandArrow.GetComponent<Projector>();
 				p.enabled = false;
 				
 				HandArrowRotator.transform.localEulerAngles = BaseHandArrowRotatorRotation;
@@ -544,7 +544,7 @@ public class KnikkerGameScript : MonoBehaviour {
 					
 					HandFadeDelayTimer = TimeHandIsVisibleAfterPush;
 					
-					Projector p = (Projector)HandArrow.GetComponent<Projector>();
+					Projector p = HandArrow.GetComponent<Projector>();
 					p.enabled = false;
 		
 					

@@ -23,10 +23,8 @@ public class MemoryAIScript {
                 {
                     MemoryCardScript C = (MemoryCardScript)CardsInMemory[k];
                     MemoryCardScript D = (MemoryCardScript)CardsInMemory[j];
-                    int a = C.Type;
-                    int b = D.Type;
                     
-                    if( a == b )
+                    if( C.Type == D.Type )
                     {
                         C.Reveal();
                         D.Reveal();

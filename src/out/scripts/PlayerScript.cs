@@ -70,7 +70,7 @@ public class PlayerScript : MonoBehaviour
 		string nodeName = DataBaseScript.LoadNode();
 		GameObject node = GameObject.Find(nodeName);
 		CurrentNode = (PathNode)node.GetComponent("PathNode");
-		this.transform.position = node.transform.position;
+		transform.position = node.transform.position;
 		print("Loaded player position as " + node.name);
 
 		if (DataBaseScript.HasInteractedWithTheo() > 0)
@@ -202,9 +202,9 @@ public class PlayerScript : MonoBehaviour
 			//get nodes and transfer them into an array
 			path = new PathNode[pathList.Count];
 			int idx = 0;
-			foreach (IPathNode<PathNode> node in pathList)
+			foreach (PathNode node in pathList)
 			{
-				path[idx] = (PathNode)node;
+				path[idx] = node;
 				idx++;
 			}
 			

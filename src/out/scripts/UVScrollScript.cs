@@ -14,8 +14,7 @@ public class UVScrollScript : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		float change = Time.deltaTime;
-		g_Offset.y -= change * g_Speed;
+		g_Offset.y -= Time.deltaTime * g_Speed;
 		while (g_Offset.y < 0)
 		{
 			g_Offset.y += 1;

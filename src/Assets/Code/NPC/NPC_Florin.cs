@@ -10,9 +10,7 @@ public class NPC_Florin : NPCDialogScript
 
     void Start()
     {
-        bool Spawn = DataBaseScript.GetFlorinBool((int)transform.position.y);
-
-        if (!Spawn)
+        if (!DataBaseScript.GetFlorinBool((int)transform.position.y))
         {
             INeedToBeSpawned = false;
             gameObject.SetActiveRecursively(false);

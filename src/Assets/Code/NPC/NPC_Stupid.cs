@@ -130,7 +130,7 @@ public class NPC_Stupid : NPCDialogScript
                         break;
                     case AT_FINAL:
                         
-                        float voiceOverPercent = (float)VoiceOverAudioSource.timeSamples / (float)VoiceOver2.samples;
+                        float voiceOverPercent = (float)VoiceOverAudioSource.timeSamples / VoiceOver2.samples;
                         
                         float transparentAt = 0.15f;
                         float opaqueAt = 0.35f;
@@ -188,7 +188,7 @@ public class NPC_Stupid : NPCDialogScript
                         break;
                     case FADE_TO_IMG:
 
-                        float theoPercent = (float)VoiceOverAudioSource.timeSamples / (float)VoiceOver3.samples;
+                        float theoPercent = (float)VoiceOverAudioSource.timeSamples / VoiceOver3.samples;
 
                         float minTheoVoiceOverTime = 0.06f;
                         float maxTheoVoiceOverTime = 0.16f;
