@@ -132,7 +132,6 @@ public class CreateCircleScript : MonoBehaviour
 			if(Input.GetMouseButtonDown(0))
 			{
 				g_Stage = 2;
-				g_MouseInWorldPosition.z = g_OldMouseInWorldPosition.z + throwAxesMultiplierKnife * (g_HSliderOffset / maxOffset) * g_MaxThrowOffsetWorldPos;
 			}
 			break;
 
@@ -176,8 +175,6 @@ public class CreateCircleScript : MonoBehaviour
 			{
 				g_Stage = 3;
 				g_WaitTimer = 1f;
-
-				g_MouseInWorldPosition.x = g_OldMouseInWorldPosition.x + throwAxesMultiplier2Knife * (g_VSliderOffset / maxOffset2) * -g_MaxThrowOffsetWorldPos;
 			}
 			break;
 		case 3://Wait for a bit.
